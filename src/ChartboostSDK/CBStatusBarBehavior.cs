@@ -1,0 +1,12 @@
+namespace ChartboostSDK
+{
+	public enum CBStatusBarBehavior
+	{
+		/// <summary>
+		/// Ignore is the default zero value.
+		/// </summary>
+		Ignore,
+		RespectButtons, 
+		Respect
+	}
+}

@@ -1,0 +1,8 @@
+public enum GameMode
+{
+    /// <summary>
+    /// Standart is the default zero value.
+    /// </summary>
+    Standart,
+    Time
+}
