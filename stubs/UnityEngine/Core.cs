@@ -283,8 +283,10 @@ namespace UnityEngine
                 object wait = r.body.Current;
                 if (r.owner.gameObject.destroyed)
                     routines.Remove(r);
-                else if (wait is WaitForSeconds ? Time.time >= r.resumeAt : !(wait is WWW www) || www.isDone)
+                else if (!(wait is WaitForSeconds) || Time.time >= r.resumeAt)
                 {
+                    // Frames here run faster than the network: a request ends within its frame.
+                    (wait as WWW)?.Wait();
                     routines.Remove(r);
                     Run(r);
                 }

@@ -116,7 +116,7 @@ namespace UnityEngine
         }
     }
 
-    // A real HTTP GET (HttpClient, so http_proxy is honoured); a coroutine waits for it to finish.
+    // A real HTTP GET (HttpClient, so http_proxy is honoured); a coroutine that yields it waits for it.
     public class WWW
     {
         private byte[] bytes;
@@ -142,7 +142,11 @@ namespace UnityEngine
             });
         }
 
-        public bool isDone { get { return task.IsCompleted; } }
+        internal void Wait()
+        {
+            task.Wait();
+        }
+
         public string error { get; private set; }
         public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
 
