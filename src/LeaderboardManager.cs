@@ -6,20 +6,31 @@ using UnityEngine.UI;
 /// </summary>
 public class LeaderboardManager : MonoBehaviour
 {
-    public int playerRank;
+    /// <summary>
+    /// Counted when read, so a mission check early in a frame never sees last round's place.
+    /// </summary>
+    public int playerRank
+    {
+        get
+        {
+            GameManager game = GameManager.instance;
+            if (game.myPlayer == null)
+                return 0;
+            int rank = 1;
+            foreach (Player p in game.allPlayers)
+            {
+                if (p.bodyMass > game.myPlayer.bodyMass)
+                    rank++;
+            }
+            return rank;
+        }
+    }
 
     public void MyUpdate()
     {
         GameManager game = GameManager.instance;
         if (game.gameState != GameState.InGame)
             return;
-
-        playerRank = 1;
-        foreach (Player p in game.allPlayers)
-        {
-            if (p.bodyMass > game.myPlayer.bodyMass)
-                playerRank++;
-        }
 
         Text scoreText = game.mode == GameMode.Time ? game.guiManager.scoreTextInTimeMode : game.guiManager.scoreTextInClassicMode;
         scoreText.text = ((int)game.myPlayer.bodyMass).ToString();

@@ -64,4 +64,16 @@ public static class Play
         CollisionSystem.instance.bullets.Clear();
         return me;
     }
+
+    /// <summary>
+    /// A computer player with an object and a trail, as GameManager spawns one.
+    /// </summary>
+    public static EnemyController Enemy(float mass, float scale, Vector2 position)
+    {
+        GameObject go = new GameObject("enemy");
+        EnemyController enemy = new EnemyController { bodyMass = mass, scale = scale, position = position, go = go };
+        enemy.trail = go.AddComponent<TrailRenderer>();
+        GameManager.instance.allPlayers.Add(enemy);
+        return enemy;
+    }
 }

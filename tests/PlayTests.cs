@@ -60,8 +60,7 @@ public class PlayTests
         Assert.True(me.bodyMass >= 21f && me.scale > 0.9f && me.trail.startWidth > 1f);
         Assert.True(game.xpManager.EatableCount >= 1);
 
-        EnemyController heavier = new EnemyController { bodyMass = 100f, scale = 2f, position = me.position, go = new GameObject("enemy") };
-        game.allPlayers.Add(heavier);
+        Play.Enemy(100f, 2f, me.position);
         string output = Play.Output(() => Play.Frames(1));
         Assert.True(me.isDead);
         Assert.Equal(GameState.MainMenu, game.gameState);
@@ -77,8 +76,10 @@ public class PlayTests
         Player me = Play.StartAlone();
         GameManager game = GameManager.instance;
         CollisionSystem collisions = CollisionSystem.instance;
-        EnemyController other = new EnemyController { bodyMass = 10f, scale = 0.5f, position = new Vector2(1.45f, 0f), go = new GameObject("enemy") };
-        game.allPlayers.Add(other);
+        EnemyController other = Play.Enemy(10f, 0.5f, new Vector2(1.45f, 0f));
+        // The map holds its full count of dots, all far away: no new dot lands near the two.
+        for (int i = 0; i < CollisionSystem.bulletCount; i++)
+            collisions.bullets.Add(new Bullet(40f, 40f, false));
 
         // Touching circles: the heavier kills the lighter; the local player's kill is counted.
         collisions.UpdateBullet(game.allPlayers);
@@ -107,7 +108,7 @@ public class PlayTests
         // Rays: to the map's edge, to another player, past the caster itself, else the whole length.
         Assert.Equal(5, collisions.RayCast(new Vector2(0f, 45.5f), Vector3.up, 15));
         Assert.Equal(15, collisions.RayCast(Vector2.zero, Vector3.up, 15));
-        game.allPlayers.Add(new EnemyController { scale = 1f, position = new Vector2(0f, 7.5f) });
+        Play.Enemy(20f, 1f, new Vector2(0f, 7.5f));
         Assert.Equal(7, collisions.RayCast(Vector2.zero, Vector3.up, 15));
     }
 
