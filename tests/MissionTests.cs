@@ -18,9 +18,11 @@ public class MissionTests
         mission.currentMissionType = type;
         mission.missionTargetValue = type == MissionTypes.LeaderboardInGame ? 1 : 50;
         Play.Gui.rewards.rewards[mission.missions.GetCurrentMissionIndex()] = new Rewards(RewardTypes.Gold, 70);
-        // Some computer players have grown past the new player's 20.
-        Play.Frames(60);
         Host.Call("GameManager.StartGame");
+        // Alone with one heavier player, far away: it keeps the first place.
+        game.allPlayers.RemoveAll(p => !p.IsPlayer());
+        game.myPlayer.position = Vector2.zero;
+        Play.Enemy(100f, 0.9f, new Vector2(40f, 40f));
         Play.Frames(1);
         Assert.Equal(MissionStatus.Available, mission.status);
 

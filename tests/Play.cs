@@ -51,7 +51,7 @@ public static class Play
     }
 
     /// <summary>
-    /// A classic round with only the local player on the map, placed at the centre heading up.
+    /// A classic round with only the local player, at the centre heading up.
     /// </summary>
     public static Player StartAlone()
     {
@@ -61,7 +61,10 @@ public static class Play
         Player me = game.myPlayer;
         me.position = Vector2.zero;
         me.SetPlayerDirection(Vector3.up);
+        // The map keeps its full count of dots, all far away, so no new dot lands near the player.
         CollisionSystem.instance.bullets.Clear();
+        for (int i = 0; i < CollisionSystem.bulletCount; i++)
+            CollisionSystem.instance.bullets.Add(new Bullet(40f, 40f, false));
         return me;
     }
 

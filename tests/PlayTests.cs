@@ -77,9 +77,6 @@ public class PlayTests
         GameManager game = GameManager.instance;
         CollisionSystem collisions = CollisionSystem.instance;
         EnemyController other = Play.Enemy(10f, 0.5f, new Vector2(1.45f, 0f));
-        // The map holds its full count of dots, all far away: no new dot lands near the two.
-        for (int i = 0; i < CollisionSystem.bulletCount; i++)
-            collisions.bullets.Add(new Bullet(40f, 40f, false));
 
         // Touching circles: the heavier kills the lighter; the local player's kill is counted.
         collisions.UpdateBullet(game.allPlayers);
