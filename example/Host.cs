@@ -228,11 +228,11 @@ public static class Host
         MissionControl mission = game.GetComponent<MissionControl>();
         List<string> lines = new List<string>
         {
-            string.Format(CultureInfo.InvariantCulture, "state={0} mode={1} mass={2} rank={3} coins={4} players={5} heaviest={6:F0} dots={7} level={8} xp={9} mission={10} {11}",
+            string.Format(CultureInfo.InvariantCulture, "state={0} mode={1} name={12} mass={2} rank={3} coins={4} players={5} heaviest={6:F0} dots={7} level={8} xp={9} mission={10} {11}",
                 game.gameState, game.mode, me == null ? "-" : me.bodyMass.ToString("F0", CultureInfo.InvariantCulture),
                 game.GetComponent<LeaderboardManager>().playerRank, Items.coinCountPlayerHas, game.allPlayers.Count,
                 game.allPlayers.Max(p => p.bodyMass), CollisionSystem.instance.bullets.Count, Items.currentXpLevel, Items.currentInterXp,
-                mission.currentMissionType, mission.missionTargetValue),
+                mission.currentMissionType, mission.missionTargetValue, me == null ? "-" : me.Name),
             "open: " + string.Join(", ", objects.Values.Where(o => o.activeInHierarchy && o.GetComponent<Component>() == null).Select(o => o.name))
         };
         foreach (GameObject o in objects.Values.Where(o => o.activeInHierarchy))

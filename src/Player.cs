@@ -69,8 +69,8 @@ public class Player
     }
 
     /// <summary>
-    /// With grow, the size (circle radius scale, 0.9 at mass 20) and the trail follow the mass:
-    /// the area grows with it.
+    /// With grow, the size (circle radius scale, 0.9 at mass 20) and the trail follow the mass, as
+    /// its cube root, so that the heaviest never fills the map.
     /// </summary>
     public void AddMass(float mass, bool grow)
     {
@@ -78,7 +78,7 @@ public class Player
         highestMass = Mathf.Max(highestMass, (int)bodyMass);
         if (grow)
         {
-            scale = 0.9f * Mathf.Sqrt(bodyMass / 20f);
+            scale = 0.9f * Mathf.Pow(bodyMass / 20f, 1f / 3f);
             trail.startWidth = scale / 0.9f;
             trail.time = 0.35f * scale / 0.9f;
         }

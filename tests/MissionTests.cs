@@ -113,16 +113,17 @@ public class MissionTests
     {
         GameManager game = Play.Boot();
         Host.Call("GameManager.StartClassicGameWithBoostCheck");
-        if (game.gameState != GameState.InGame)
+        if (game.myPlayer == null)
         {
             Assert.True(Play.Ui("startClassicWithBoostPanel").activeSelf);
             Play.Frames(120);
             Assert.Equal(0.5f, Play.Gui.startClassicModeTimerImage.fillAmount, 1);
-            Assert.NotEqual(GameState.InGame, game.gameState);
+            Assert.Null(game.myPlayer);
             Play.Frames(120);
         }
-        Assert.Equal(GameState.InGame, game.gameState);
+        // The round has started (a player spawned next to a heavier one may have died already).
+        Assert.NotNull(game.myPlayer);
         Assert.False(Play.Ui("startClassicWithBoostPanel").activeSelf);
-        Assert.True(game.myPlayer.bodyMass < 40f);
+        Assert.True(game.myPlayer.highestMass < 40);
     }
 }
