@@ -17,7 +17,6 @@ namespace UnityEngine
     public class SpriteRenderer : Component
     {
         public Color color = Color.white;
-        public Sprite sprite;
     }
 
     public class ParticleSystem : Component
@@ -60,11 +59,10 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Rect rect;
-        public Texture2D texture;
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect };
+            return new Sprite { rect = rect };
         }
     }
 
