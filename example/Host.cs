@@ -50,6 +50,12 @@ public static class Host
         objects["nextXpLevelText"].transform.parent = Ui("xpBar").transform;
         objects["xpBar"].transform.position = new Vector3(0f, 8f, 0f);
         objects["respawnButton"].transform.parent = objects["moreMassInGamePopUp"].transform;
+        // Texts that stand on a popup or panel show whenever it is open.
+        foreach ((string text, string on) in new[] { ("hourlyRemainingTimeTextOnPopUp", "popUpHourlyBonusWait"), ("coinCountOnCoinPanelText", "coinPanel") })
+        {
+            objects[text].transform.parent = objects[on].transform;
+            objects[text].SetActive(true);
+        }
 
         // The house ad: a banner in a 600x300 frame, and a small icon with its label.
         GameObject banner = objects["image"];
@@ -172,6 +178,9 @@ public static class Host
                 break;
             case "mouse":
                 Input.SetMouseButton(0, words[1] == "down");
+                break;
+            case "network":
+                Application.internetReachability = words[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
                 break;
             case "key":
                 Input.PressKey(Enum.Parse<KeyCode>(words[1]));
