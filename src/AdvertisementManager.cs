@@ -61,6 +61,7 @@ public class AdvertisementManager : MonoBehaviour
 			}
 			catch (Exception)
 			{
+				isShown = true;
 				yield break;
 			}
 
@@ -79,6 +80,10 @@ public class AdvertisementManager : MonoBehaviour
 				if(string.IsNullOrEmpty(adPicture.error) && adPicture.texture != null)
 				{
 					adImage = adPicture.texture;
+				}
+				else
+				{
+					isShown = true;
 				}
 			}
 			else

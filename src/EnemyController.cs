@@ -218,9 +218,10 @@ public class EnemyController : Player
             return;
         }
 
-        // This runs before the onEscape and onAttack check, so it also stops fire started by an
-        // attack decision.
-        EndShooting();
+        // Stops fire left from an earlier decision, but not the fire of a committed attack, which
+        // onAttack keeps from being overridden.
+        if (!onAttack)
+            EndShooting();
 
         if (onEscape || onAttack)
             return;
