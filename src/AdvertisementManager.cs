@@ -49,7 +49,7 @@ public class AdvertisementManager : MonoBehaviour
 		platform = "ios";
 		#endif
 
-		WWW adProperty = new WWW (Uri.EscapeUriString("http://ads.example/?game=38" + "&platform=" + platform));
+		using WWW adProperty = new WWW (Uri.EscapeUriString("http://ads.example/?game=38" + "&platform=" + platform));
 		yield return adProperty;
 		Debug.Log(adProperty.text);
 		if(string.IsNullOrEmpty(adProperty.error))
@@ -75,7 +75,7 @@ public class AdvertisementManager : MonoBehaviour
 			// if any banner image exists, try to download it
 			if (!string.IsNullOrEmpty (adData.banner))
 			{
-				WWW adPicture = new WWW (Uri.EscapeUriString("http://ads.example/upload/reklamlar/" + adData.banner));
+				using WWW adPicture = new WWW (Uri.EscapeUriString("http://ads.example/upload/reklamlar/" + adData.banner));
 				yield return adPicture;
 				if(string.IsNullOrEmpty(adPicture.error) && adPicture.texture != null)
 				{
@@ -106,7 +106,7 @@ public class AdvertisementManager : MonoBehaviour
 			// try to download mini icon
 			if (!string.IsNullOrEmpty (adData.icon))
 			{
-				WWW miniIconPicture = new WWW (Uri.EscapeUriString ("http://ads.example/upload/reklamlar/" + adData.icon));
+				using WWW miniIconPicture = new WWW (Uri.EscapeUriString ("http://ads.example/upload/reklamlar/" + adData.icon));
 				yield return miniIconPicture;
 				if (string.IsNullOrEmpty (miniIconPicture.error) && miniIconPicture.texture != null)
 				{

@@ -117,7 +117,7 @@ namespace UnityEngine
     }
 
     // A real HTTP GET (HttpClient, so http_proxy is honoured); a coroutine that yields it waits for it.
-    public class WWW
+    public class WWW : IDisposable
     {
         private byte[] bytes;
         private Task task;
@@ -164,6 +164,12 @@ namespace UnityEngine
         private int ReadInt(int at)
         {
             return bytes[at] << 24 | bytes[at + 1] << 16 | bytes[at + 2] << 8 | bytes[at + 3];
+        }
+
+        // Releases the downloaded body; a texture already taken from it stays.
+        public void Dispose()
+        {
+            bytes = null;
         }
     }
 
