@@ -158,20 +158,20 @@ public class AdvertisementManager : MonoBehaviour
 
         float picWidth      = image.sprite.rect.width;
         float picHeight     = image.sprite.rect.height;
-        double adRaito      = picWidth / picHeight;
+        double adRatio      = picWidth / picHeight;
 
         float canvasWidth   = image.GetComponent<RectTransform>().rect.width;
         float canvasHeight  = image.GetComponent<RectTransform>().rect.height;
-        double newHeight    = canvasHeight * adRaito;
+        double fittedWidth  = canvasHeight * adRatio;
 
-        if (newHeight <= canvasWidth)
+        if (fittedWidth <= canvasWidth)
         {
-            ResizeRect((float)newHeight, canvasHeight);
+            ResizeRect((float)fittedWidth, canvasHeight);
         }
         else
         {
-            double newWitdh = canvasWidth / adRaito;
-            ResizeRect(canvasWidth, (float)newWitdh);
+            double fittedHeight = canvasWidth / adRatio;
+            ResizeRect(canvasWidth, (float)fittedHeight);
         }
     }
 
