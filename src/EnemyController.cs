@@ -21,7 +21,7 @@ public class EnemyController : Player
     /// <summary>
     /// Random starting timers keep enemies created together from deciding on the same frame.
     /// </summary>
-    public EnemyController() : base()
+    public EnemyController()
     {
         eatingDecisionTime = UnityEngine.Random.Range(0.3f, 0.7f);
         escapeDecisionTime = UnityEngine.Random.Range(0.1f, 0.3f);

@@ -10,15 +10,10 @@ public class EnemyDebugger : MonoBehaviour
 
     private Player p;
 
-    public EnemyDebugger()
-            : base()
-    {
-    }
-
     /// <summary>
     /// The player is looked up one second after start. Until then p is null and nothing is drawn.
     /// </summary>
-    private System.Collections.IEnumerator Start()
+    private IEnumerator Start()
     {
         yield return new WaitForSeconds(1f);
         p = GameManager.instance.GetPlayerWithID(id);

@@ -10,9 +10,4 @@ public class EnemyInfo
     public Vector2 enemyPosition;
     public bool isApproaching;
     public float scale;
-
-    public EnemyInfo()
-            : base()
-    {
-    }
 }

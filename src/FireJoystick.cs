@@ -8,10 +8,6 @@ public class FireJoystick : MonoBehaviour, IPointerUpHandler , IPointerDownHandl
     /// </summary>
     public static bool isDown;
 
-    public FireJoystick() : base()
-    {
-    }
-
     private void Start()
     {
         isDown = false;

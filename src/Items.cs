@@ -7,11 +7,6 @@ using UnityEngine;
 /// </summary>
 public class Items
 {
-    public Items()
-            : base()
-    {
-    }
-
     public static int lastSelectedSkinIndex
     {
         get
