@@ -95,7 +95,7 @@ public class GameManager : MonoBehaviour
         myPlayer = new PlayerController();
         myPlayer.Name = nickNames.getPlayerName();
         myPlayer.MyStart();
-        playerTransform = Instantiate(skinManager.selectedSkinPrefab, myPlayer.position, Quaternion.identity) as GameObject;
+        playerTransform = Instantiate(skinManager.selectedSkinPrefab, myPlayer.position, Quaternion.identity);
         myPlayer.skinColor = skinManager.selectedSkinColor;
         myPlayer.go = playerTransform;
         myPlayer.trail = playerTransform.GetComponentInChildren<TrailRenderer>();
@@ -228,7 +228,7 @@ public class GameManager : MonoBehaviour
         Skin skin = skinManager.GetRandomEnemySkin( );
         // AIs use random skins with an id in 1..9999. Ids can collide, and GetPlayerWithID returns
         // the first match.
-        GameObject go = Instantiate(skin.go, new Vector3(AI.position.x, AI.position.y), Quaternion.identity) as GameObject;
+        GameObject go = Instantiate(skin.go, new Vector3(AI.position.x, AI.position.y), Quaternion.identity);
         AI.skinColor = skin.color;
         AI.go = go;
         AI.trail = go.GetComponentInChildren<TrailRenderer>();
