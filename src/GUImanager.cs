@@ -200,11 +200,11 @@ public class GUImanager : MonoBehaviour
 
         // Pip count within the current block of five. At level 7, 7 % 5 = 2 lights two pips, and
         // at a multiple of 5 none are lit.
-        int a = reachedXpLevel % 5;
+        int activePips = reachedXpLevel % 5;
         // Assumes newSkinProgresImages holds at least five images.
         for (int i = 0; i < 5; i++)
         {
-            if (i < a)
+            if (i < activePips)
             {
                 newSkinProgresImages[i].color = newSkinProgresActiveColor;
             }
@@ -235,7 +235,7 @@ public class GUImanager : MonoBehaviour
 
 
         //set next skin to max
-        if (reachedXpLevel >= 100)
+        if (reachedXpLevel >= XpManager.maxXpLevel)
         {
             // From level 100 there is no next skin left to preview.
             nextSkinGos.SetActive(false);
