@@ -71,13 +71,13 @@ public class EnemyController : Player
                 continue;
 
             Vector2 diff = p.position - position;
-            float d2 = diff.magnitude;
-            if (d2 < dist)
+            float distance = diff.magnitude;
+            if (distance < dist)
             {
                 EnemyInfo info = new EnemyInfo();
                 // Unsigned angle between the two headings, from 0 (same way) to 180 (opposite).
                 info.angle = Vector2.Angle(direction, p.direction);
-                info.distance = d2;
+                info.distance = distance;
                 info.enemyPosition = p.position;
                 info.scale = p.scale;
 
@@ -85,12 +85,12 @@ public class EnemyController : Player
                 // straight at us, the step leaves 4, so it is approaching.
                 Vector2 newPos = p.position + (Vector2)p.direction.normalized;
                 float tempDist = (newPos - position).magnitude;
-                if (d2 > tempDist)
+                if (distance > tempDist)
                 {
                     info.isApproaching = true;
                 }
 
-                dist = d2;
+                dist = distance;
                 enemyInfo = info;
             }
         }
@@ -229,10 +229,10 @@ public class EnemyController : Player
         // 10000 is a sentinel far above the 15-unit search range.
         float minDist = 10000;
         float minDistEjectedMass = 10000;
-        float minDistOnRay = 10000;
-        float angleRay = 180;
+        float minDistNearest = 10000;
+        float angleEjectedMass = 180;
         Bullet nearEatMe = null;
-        Bullet offsetRayTemp = null;
+        Bullet nearestBullet = null;
         Bullet ejectedMass = null;
         decidedDirection = Vector3.zero;
         // The list is reused between calls, so it is emptied before refilling.
@@ -252,19 +252,19 @@ public class EnemyController : Player
                 nearEatMe = b;
             }
 
-            if (tempDist < minDistOnRay)
+            if (tempDist < minDistNearest)
             {
-                minDistOnRay = tempDist;
-                offsetRayTemp = b;
+                minDistNearest = tempDist;
+                nearestBullet = b;
             }
 
             // Both distance and angle must beat the current pick, so a closer item at a wider
             // angle is passed over.
-            if (b.isEjected && tempDist < minDistEjectedMass && tempAngle < angleRay)
+            if (b.isEjected && tempDist < minDistEjectedMass && tempAngle < angleEjectedMass)
             {
                 ejectedMass = b;
                 minDistEjectedMass = tempDist;
-                angleRay = tempAngle;
+                angleEjectedMass = tempAngle;
             }
         }
 
@@ -273,7 +273,7 @@ public class EnemyController : Player
         if (ejectedMass != null && WillGoEjected(ejectedMass))
         {
             decidedDirection = ejectedMass.position - position;
-            if (angleRay < 30f)
+            if (angleEjectedMass < 30f)
             {
                 StartShooting();
             }
@@ -282,9 +282,9 @@ public class EnemyController : Player
         {
             decidedDirection = nearEatMe.position - position;
         }
-        else if (offsetRayTemp != null)
+        else if (nearestBullet != null)
         {
-            decidedDirection = offsetRayTemp.position - position;
+            decidedDirection = nearestBullet.position - position;
         }
 
         if (decidedDirection != Vector3.zero)
